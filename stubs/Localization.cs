@@ -1,0 +1,29 @@
+// Stand-in for ABP's Volo.Abp.Localization package, which NuGet does not serve here:
+// a name in a resource, localized through the application's IStringLocalizerFactory.
+using System;
+using Microsoft.Extensions.Localization;
+
+namespace Volo.Abp.Localization;
+
+public class LocalizableString
+{
+    public Type ResourceType { get; }
+
+    public string Name { get; }
+
+    public LocalizableString(Type resourceType, string name)
+    {
+        ResourceType = resourceType;
+        Name = name;
+    }
+
+    public static LocalizableString Create<TResource>(string name)
+    {
+        return new LocalizableString(typeof(TResource), name);
+    }
+
+    public LocalizedString Localize(IStringLocalizerFactory factory)
+    {
+        return factory.Create(ResourceType)[Name];
+    }
+}
