@@ -1,5 +1,5 @@
 // Stand-in for ABP's Volo.Abp.Authorization package, which NuGet does not serve here: permission
-// definitions kept as a readable tree of groups, permissions and their children.
+// definitions kept as a readable tree: groups, their permissions (Children) and theirs.
 using System.Collections.Generic;
 using Volo.Abp.DependencyInjection;
 using Volo.Abp.Localization;
@@ -42,19 +42,11 @@ namespace Volo.Abp.Authorization.Permissions
         }
     }
 
-    public class PermissionGroupDefinition
+    public class PermissionGroupDefinition : PermissionDefinition
     {
-        public string Name { get; init; }
-
-        public LocalizableString DisplayName { get; init; }
-
-        public List<PermissionDefinition> Permissions { get; } = new();
-
         public PermissionDefinition AddPermission(string name, LocalizableString displayName, MultiTenancySides side)
         {
-            var permission = new PermissionDefinition { Name = name, DisplayName = displayName, MultiTenancySide = side };
-            Permissions.Add(permission);
-            return permission;
+            return AddChild(name, displayName, side);
         }
     }
 

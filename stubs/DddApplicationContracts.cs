@@ -41,7 +41,7 @@ namespace Volo.Abp.Application.Dtos
 
 namespace Volo.Abp.Application.Services
 {
-    public interface ICrudAppService<TGetOutputDto, in TKey, in TGetListInput, in TCreateInput, in TUpdateInput>
+    public interface ICrudAppService<TGetOutputDto, TKey, TGetListInput, TCreateInput, TUpdateInput>
     {
         Task<TGetOutputDto> GetAsync(TKey id);
 

@@ -5,18 +5,8 @@ using Microsoft.Extensions.Localization;
 
 namespace Volo.Abp.Localization;
 
-public class LocalizableString
+public class LocalizableString(Type resourceType, string name)
 {
-    public Type ResourceType { get; }
-
-    public string Name { get; }
-
-    public LocalizableString(Type resourceType, string name)
-    {
-        ResourceType = resourceType;
-        Name = name;
-    }
-
     public static LocalizableString Create<TResource>(string name)
     {
         return new LocalizableString(typeof(TResource), name);
@@ -24,6 +14,6 @@ public class LocalizableString
 
     public LocalizedString Localize(IStringLocalizerFactory factory)
     {
-        return factory.Create(ResourceType)[Name];
+        return factory.Create(resourceType)[name];
     }
 }

@@ -28,7 +28,7 @@ public class PermissionTests
             "Dashboard.Home=Dashboard home Both[]",
             "Dashboard.DashboardItem=Dashboard items Both[Dashboard.DashboardItem.Create=Create Both[]," +
             "Dashboard.DashboardItem.Update=Update Both[],Dashboard.DashboardItem.Delete=Delete Both[]]"
-        }, group.Permissions.Select(Show));
+        }, group.Children.Select(Show));
         Assert.Equal(new[]
         {
             "Dashboard", "Dashboard.DashboardItem", "Dashboard.DashboardItem.Create", "Dashboard.DashboardItem.Delete",
