@@ -16,17 +16,10 @@ public interface IFeatureChecker
     Task<bool> IsEnabledAsync(string name);
 }
 
-public class FeatureChecker : IFeatureChecker, ITransientDependency
+public class FeatureChecker(IConfiguration configuration) : IFeatureChecker, ITransientDependency
 {
-    private readonly IConfiguration _configuration;
-
-    public FeatureChecker(IConfiguration configuration)
-    {
-        _configuration = configuration;
-    }
-
     public Task<bool> IsEnabledAsync(string name)
     {
-        return Task.FromResult(_configuration.GetValue<bool>("Features:" + name));
+        return Task.FromResult(configuration.GetValue<bool>("Features:" + name));
     }
 }

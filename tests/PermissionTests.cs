@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Localization;
@@ -29,10 +30,7 @@ public class PermissionTests
             "Dashboard.DashboardItem=Dashboard items Both[Dashboard.DashboardItem.Create=Create Both[]," +
             "Dashboard.DashboardItem.Update=Update Both[],Dashboard.DashboardItem.Delete=Delete Both[]]"
         }, group.Children.Select(Show));
-        Assert.Equal(new[]
-        {
-            "Dashboard", "Dashboard.DashboardItem", "Dashboard.DashboardItem.Create", "Dashboard.DashboardItem.Delete",
-            "Dashboard.DashboardItem.Update", "Dashboard.Home"
-        }, DashboardPermissions.GetAll().OrderBy(n => n));
+        IEnumerable<string> Names(PermissionDefinition p) => p.Children.SelectMany(Names).Prepend(p.Name);
+        Assert.Equal(Names(group).Order(), DashboardPermissions.GetAll().Order());
     }
 }

@@ -1,9 +1,12 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp;
+using Volo.Abp.Modularity;
 using Xunit;
+using Zalvotia.Ics.Dashboard.Localization;
 using Zalvotia.Ics.Dashboard.WidgetComponents;
 
 namespace Zalvotia.Ics.Dashboard.Tests;
@@ -16,8 +19,7 @@ public class WidgetTests
         using var app = AbpApplicationFactory.Create<DashboardTestModule>();
         app.Initialize();
         var configuration = app.ServiceProvider.GetRequiredService<IConfiguration>();
-        using var scope = app.ServiceProvider.CreateScope();
-        var widgets = scope.ServiceProvider.GetRequiredService<IDashboardWidgetComponentAppService>();
+        var widgets = app.ServiceProvider.CreateScope().ServiceProvider.GetRequiredService<IDashboardWidgetComponentAppService>();
         async Task<string[]> Names() => (await widgets.GetAllListAsync()).Select(w => w.ComponentType.Name).Order().ToArray();
 
         configuration["Features:Clock"] = "false";
@@ -30,5 +32,29 @@ public class WidgetTests
         Assert.Equal("Dashboard home", await widgets.GetDisplayNameAsync("HomeDashboardWidgetComponent"));
         Assert.Null(await widgets.GetAsync("Unknown"));
         Assert.Null(await widgets.GetDisplayNameAsync("Unknown"));
+    }
+}
+
+[DependsOn(typeof(DashboardApplicationContractsModule))]
+public class DashboardTestModule : AbpModule
+{
+}
+
+public class ClockDashboardWidgetComponent : AbstractDashboardWidgetComponent<DashboardResource>
+{
+    public ClockDashboardWidgetComponent(IServiceProvider serviceProvider) : base(serviceProvider)
+    {
+        DisplayName = "Clock";
+        ComponentType = GetType();
+        FeatureName = "Clock";
+    }
+}
+
+public class HomeDashboardWidgetComponent : AbstractDashboardWidgetComponent<DashboardResource>
+{
+    public HomeDashboardWidgetComponent(IServiceProvider serviceProvider) : base(serviceProvider)
+    {
+        DisplayName = L["Permission:DashboardHome"];
+        ComponentType = GetType();
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Dynamic.Core;
 using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
-using Volo.Abp.Data;
 using Volo.Abp.DependencyInjection;
 using Zalvotia.Ics.Dashboard.Infos.Dtos;
 using Zalvotia.Ics.Dashboard.WidgetComponents;
@@ -18,72 +17,64 @@ public class DashboardItemStore : ConcurrentDictionary<Guid, DashboardItemDto>, 
 {
 }
 
-/// <summary>
-/// An item's Name names the widget it shows, whose display name it carries.
-/// </summary>
-public class DashboardItemAppService : IDashboardItemAppService, ITransientDependency
+public class DashboardItemAppService(DashboardItemStore items, IDashboardWidgetComponentAppService widgetComponentAppService)
+    : IDashboardItemAppService, ITransientDependency
 {
-    private readonly DashboardItemStore _items;
-    private readonly IDashboardWidgetComponentAppService _widgetComponentAppService;
-
-    public DashboardItemAppService(DashboardItemStore items, IDashboardWidgetComponentAppService widgetComponentAppService)
+    public Task<DashboardItemDto> CreateAsync(CreateDashboardItemDto input)
     {
-        _items = items;
-        _widgetComponentAppService = widgetComponentAppService;
-    }
-
-    public async Task<DashboardItemDto> CreateAsync(CreateDashboardItemDto input)
-    {
-        var item = new DashboardItemDto { Id = Guid.NewGuid() };
-        await SetAsync(item, input.Name, input.Position, input.OrderNum, input.ExtraProperties);
-        _items[item.Id] = item;
-        return item;
+        var item = new DashboardItemDto
+        {
+            Id = Guid.NewGuid(), Name = input.Name, Position = input.Position, OrderNum = input.OrderNum,
+            ExtraProperties = input.ExtraProperties
+        };
+        items[item.Id] = item;
+        return WithDisplayNameAsync(item);
     }
 
     public Task<DashboardItemDto> GetAsync(Guid id)
     {
-        return WithDisplayNameAsync(_items[id]);
+        return WithDisplayNameAsync(items[id]);
     }
 
     public async Task<PagedResultDto<DashboardItemDto>> GetListAsync(DashboardItemGetListInput input)
     {
-        var items = _items.Values.Where(i => string.IsNullOrEmpty(input.Filter)
+        var found = items.Values.Where(i => string.IsNullOrEmpty(input.Filter)
             || i.Name?.Contains(input.Filter) == true || i.Position?.Contains(input.Filter) == true).ToList();
-        var page = items.AsQueryable()
+        var page = found.AsQueryable()
             .OrderBy(string.IsNullOrEmpty(input.Sorting) ? nameof(DashboardItemDto.OrderNum) : input.Sorting)
             .Skip(input.SkipCount).Take(input.MaxResultCount);
-        return new PagedResultDto<DashboardItemDto> { TotalCount = items.Count, Items = await Task.WhenAll(page.AsEnumerable().Select(WithDisplayNameAsync)) };
+        return new PagedResultDto<DashboardItemDto>
+        {
+            TotalCount = found.Count, Items = await Task.WhenAll(page.AsEnumerable().Select(WithDisplayNameAsync))
+        };
     }
 
     public async Task<ListResultDto<DashboardItemDto>> GetAllListAsync()
     {
-        return new ListResultDto<DashboardItemDto> { Items = await Task.WhenAll(_items.Values.OrderBy(i => i.OrderNum).Select(WithDisplayNameAsync)) };
+        var all = items.Values.OrderBy(i => i.OrderNum).Select(WithDisplayNameAsync);
+        return new ListResultDto<DashboardItemDto> { Items = await Task.WhenAll(all) };
     }
 
     public Task<DashboardItemDto> UpdateAsync(Guid id, UpdateDashboardItemDto input)
     {
-        return SetAsync(_items[id], input.Name, input.Position, input.OrderNum, input.ExtraProperties);
+        var item = items[id];
+        (item.Name, item.Position, item.OrderNum, item.ExtraProperties) =
+            (input.Name, input.Position, input.OrderNum, input.ExtraProperties);
+        return WithDisplayNameAsync(item);
     }
 
     public Task DeleteAsync(Guid id)
     {
-        _items.TryRemove(id, out _);
+        items.TryRemove(id, out _);
         return Task.CompletedTask;
     }
 
-    private Task<DashboardItemDto> SetAsync(
-        DashboardItemDto item, string name, string position, uint orderNum, ExtraPropertyDictionary extraProperties)
-    {
-        item.Name = name;
-        item.Position = position;
-        item.OrderNum = orderNum;
-        item.ExtraProperties = extraProperties;
-        return WithDisplayNameAsync(item);
-    }
-
+    /// <summary>
+    /// An item's Name names the widget it shows.
+    /// </summary>
     private async Task<DashboardItemDto> WithDisplayNameAsync(DashboardItemDto item)
     {
-        item.DisplayName = await _widgetComponentAppService.GetDisplayNameAsync(item.Name);
+        item.DisplayName = await widgetComponentAppService.GetDisplayNameAsync(item.Name);
         return item;
     }
 }

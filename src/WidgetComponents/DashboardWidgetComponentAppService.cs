@@ -7,19 +7,13 @@ namespace Zalvotia.Ics.Dashboard.WidgetComponents;
 /// <summary>
 /// Serves the widgets registered in the container; a widget's name is its ComponentType's Name.
 /// </summary>
-public class DashboardWidgetComponentAppService : IDashboardWidgetComponentAppService
+public class DashboardWidgetComponentAppService(IEnumerable<IDashboardWidgetComponent> components)
+    : IDashboardWidgetComponentAppService
 {
-    private readonly IEnumerable<IDashboardWidgetComponent> _components;
-
-    public DashboardWidgetComponentAppService(IEnumerable<IDashboardWidgetComponent> components)
-    {
-        _components = components;
-    }
-
     public async Task<List<IDashboardWidgetComponent>> GetAllListAsync()
     {
         var available = new List<IDashboardWidgetComponent>();
-        foreach (var component in _components)
+        foreach (var component in components)
         {
             if (await component.CheckFeatureAsync())
             {
